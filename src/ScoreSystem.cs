@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections;
+
+public static class ScoreSystem {
+	public static void Init () {
+		// Must run after LevelDatabase.Load, or levels is null and this throws.
+		foreach(LevelDatabase.Level level in LevelDatabase.levels){
+			LevelStats stats = new LevelStats();
+			levels[level.ID] = stats;
+		}
+	}
+
+	public static Hashtable levels = new Hashtable();
+	private class LevelStats {
+		private float bestCompletion;
+		private int bestTries;
+	}
+}
