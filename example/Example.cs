@@ -47,11 +47,10 @@ public class Game {
 		return body;
 	}
 
-	static GameObject Child (string name, GameObject parent) {
+	static void Child (string name, GameObject parent) {
 		GameObject child = new GameObject(name);
 		child.AddComponent<SpriteRenderer>();
 		child.transform.parent = parent.transform;
-		return child;
 	}
 
 	static void BuildLevelMap () {
