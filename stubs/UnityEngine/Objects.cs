@@ -66,11 +66,15 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage(string methodName) {
-			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray()) behaviour.Call(methodName);
+			Send(methodName);
 		}
 
 		public void SendMessage(string methodName, object value) {
-			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray()) behaviour.Call(methodName, value);
+			Send(methodName, value);
+		}
+
+		void Send(string methodName, params object[] args) {
+			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray()) behaviour.Call(methodName, args);
 		}
 
 		internal GameObject Copy(Transform parent) {

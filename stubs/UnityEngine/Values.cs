@@ -72,7 +72,7 @@ namespace UnityEngine {
 		public static string[] layerNames = new string[0];
 
 		public static int NameToLayer(string layerName) {
-			return (layerName == null) ? -1 : Array.IndexOf(layerNames, layerName);
+			return Array.IndexOf(layerNames, layerName);
 		}
 	}
 }
