@@ -49,13 +49,13 @@ public static class LevelDatabase {
 				bool check = false, half = false;
 				int offset = 0;
 				string level = string.Empty;
-				if (line.Length == 0) continue;
+				if (line.Trim().Length == 0) continue;
 				while (line[offset] == ' ') offset++;
 				if (line[offset] == '!') {
 					offset++;
 					check = true;
 				}
-				while (line[offset] != ' ') {
+				while (offset < line.Length && line[offset] != ' ') {
 					level += line[offset++];
 				}
 				// ">" puts a half row 0.5 after the previous one and shifts its cells half a slot

@@ -54,6 +54,10 @@ public class GameTests {
 		LevelDatabase.Level missing = new LevelDatabase.Level("none", null, "None");
 		missing.parse();
 		Assert.Empty(missing.levelLayout);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources/Data/Levels/gaps.txt"), "1 #\n  \n\r\n!3");
+		LevelDatabase.Level gaps = new LevelDatabase.Level("gaps", null, "Gaps");
+		gaps.parse();
+		Assert.Equal(new[] { "START 0", "ROCK 0.0 1.0 0.0", "CHECK 3", "END 3" }, gaps.levelLayout.Cast<string>());
 		LevelDatabase.Choose("L2");
 		LevelDatabase.Choose("none");
 		Assert.Equal("L2", LevelDatabase.current.ID);
