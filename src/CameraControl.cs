@@ -22,15 +22,15 @@ public class CameraControl : MonoBehaviour {
 			midCam.transform.position = this.transform.position;
 			lowCam.transform.position = this.transform.position;
 		}
-		// pz is the ship's depth negated; each lane camera gets a focus offset by 4, the spacing
-		// between depth lanes (2 × levelUnit).
+		// pz is the ship's depth negated; each lane camera gets a focus offset by the spacing
+		// between depth lanes.
 		float pz = (toFollow != null) ? -toFollow.position.z : 0;
 		mainCam.depth = -pz;
 		// SetFocus is looked up by name, so renaming it in CameraFocusBehavior breaks this without
 		// a compile error.
 		midCam.SendMessage("SetFocus", pz);
-		topCam.SendMessage("SetFocus", pz - 4);
-		lowCam.SendMessage("SetFocus", pz + 4);
+		topCam.SendMessage("SetFocus", pz - UniversalParameters.levelUnit * 2);
+		lowCam.SendMessage("SetFocus", pz + UniversalParameters.levelUnit * 2);
 	}
 
 	void FollowShip(GameObject ship) {

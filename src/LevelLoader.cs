@@ -56,13 +56,13 @@ public class LevelLoader : MonoBehaviour {
 			if (fieldList[0] == "ROCK") {
 				// Side slot 0..2 becomes x −4, 0 or 4 (centered, 4 units apart); depth −1..1
 				// becomes z −4..4, matching the ship's lane positions.
-				GameObject rock = Instantiate((GameObject)prefabs["METEOR"], new Vector3((float.Parse(fieldList[1]) - 1f) * 2f * 2f, float.Parse(fieldList[2]) * 2, float.Parse(fieldList[3]) * 2f * 2f), Quaternion.identity) as GameObject;
+				GameObject rock = Instantiate((GameObject)prefabs["METEOR"], new Vector3((float.Parse(fieldList[1]) - 1f) * UniversalParameters.levelUnit * 2, float.Parse(fieldList[2]) * 2, float.Parse(fieldList[3]) * UniversalParameters.levelUnit * 2), Quaternion.identity) as GameObject;
 				// Layer names must exist in the project's layer settings; NameToLayer returns −1
 				// otherwise.
 				rock.layer = LayerMask.NameToLayer((string)layerTable[float.Parse(fieldList[3])]);
 			}
 			if (fieldList[0] == "TOKEN") {
-				GameObject col = Instantiate((GameObject)prefabs["COLLECTABLE"], new Vector3((float.Parse(fieldList[1]) - 1f) * 2f * 2f, float.Parse(fieldList[2]) * 2, float.Parse(fieldList[3]) * 2f * 2f), Quaternion.identity) as GameObject;
+				GameObject col = Instantiate((GameObject)prefabs["COLLECTABLE"], new Vector3((float.Parse(fieldList[1]) - 1f) * UniversalParameters.levelUnit * 2, float.Parse(fieldList[2]) * 2, float.Parse(fieldList[3]) * UniversalParameters.levelUnit * 2), Quaternion.identity) as GameObject;
 				col.layer = LayerMask.NameToLayer((string)layerTable[float.Parse(fieldList[3])]);
 			}
 		}

@@ -12,8 +12,7 @@ public class MeteorBehavior : MonoBehaviour {
 
 	void OnTriggerStay2D(Collider2D other) {
 		if (other.gameObject.CompareTag("Ship")) {
-			// Same 0.5 depth tolerance as UniversalParameters.zCollisionLimit.
-			if (Mathf.Abs(other.transform.position.z - transform.position.z) <= 0.5f) {
+			if (Mathf.Abs(other.transform.position.z - transform.position.z) <= UniversalParameters.zCollisionLimit) {
 				other.gameObject.SendMessage("Destroy");
 			}
 		}
