@@ -17,7 +17,7 @@ public static class LevelDatabase {
 			this.color = new Color32(byte.Parse(hexColor.Substring(1,2), System.Globalization.NumberStyles.HexNumber),
 									 byte.Parse(hexColor.Substring(3,2), System.Globalization.NumberStyles.HexNumber),
 									 byte.Parse(hexColor.Substring(5,2), System.Globalization.NumberStyles.HexNumber),
-									 (byte)0xFF);
+									 0xFF);
 			this.minScore = score;
 			this.name = sectorName;
 		}

@@ -19,15 +19,13 @@ public class LevelLoader : MonoBehaviour {
 					};
 
 	void Start () {
-		Hashtable loads = new Hashtable()
+		prefabs = new Hashtable()
 					{
 						{ "SHIP", Resources.Load<GameObject>("Prefabs/Rust Ship") },
 						{ "CHECKPOINT", Resources.Load<GameObject>("Prefabs/Checkpoint") },
 						{ "METEOR", Resources.Load<GameObject>("Prefabs/Meteor") },
 						{ "COLLECTABLE", Resources.Load<GameObject>("Prefabs/Piece") }
 					};
-
-		prefabs = loads;
 
 		LevelDatabase.Level level = LevelDatabase.current;
 

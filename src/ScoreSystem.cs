@@ -5,8 +5,7 @@ public static class ScoreSystem {
 	public static void Init () {
 		// Must run after LevelDatabase.Load, or levels is null and this throws.
 		foreach(LevelDatabase.Level level in LevelDatabase.levels){
-			LevelStats stats = new LevelStats();
-			levels[level.ID] = stats;
+			levels[level.ID] = new LevelStats();
 		}
 	}
 
