@@ -48,7 +48,7 @@ public static class LevelDatabase {
 			foreach (string line in lines) {
 				bool check = false, half = false;
 				int offset = 0;
-				string level = string.Empty;
+				string row = string.Empty;
 				if (line.Trim().Length == 0) continue;
 				while (line[offset] == ' ') offset++;
 				if (line[offset] == '!') {
@@ -56,15 +56,15 @@ public static class LevelDatabase {
 					check = true;
 				}
 				while (offset < line.Length && line[offset] != ' ') {
-					level += line[offset++];
+					row += line[offset++];
 				}
 				// ">" puts a half row 0.5 after the previous one and shifts its cells half a slot
 				// sideways.
-				if (level == ">") {
+				if (row == ">") {
 					half = true;
 					hLoc += 0.5f;
 				} else {
-					hLoc = float.Parse(level);
+					hLoc = float.Parse(row);
 				}
 				offset++;
 				float lateral = (half) ? 0.5f : 0;
